@@ -1,0 +1,12 @@
+/// <summary>
+/// A burger layer; ForGamburger indexes its InridientsG prefabs by this value.
+/// </summary>
+public enum Ingr {
+	BulkaDno,
+	BulkaTopchik,
+	Meat,
+	Cheese,
+	Onion,
+	Tomato,
+	Salat
+}
