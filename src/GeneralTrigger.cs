@@ -137,7 +137,7 @@ public class GeneralTrigger : MonoBehaviour {
 				}
 			}
 		}
-		else if(StuffG.name == "Cutlet")
+		else if(StuffG.name == "Cutlet" || StuffG.name == "Cutlet(Clone)")
 		{
 			if(objectHit.name == "AnchorCutlet") {
 				GM.SoundPlay ("Zharka");
@@ -149,7 +149,7 @@ public class GeneralTrigger : MonoBehaviour {
 				objectHit.transform.GetComponent<Anchor> ().button.GetComponent<CutletButton> ().OldObject = StuffG; 
 			}
 		}
-		else if(StuffG.name == "Lettuce")
+		else if(StuffG.name == "Lettuce" || StuffG.name == "Lettuce(Clone)")
 		{
 			if(objectHit.name == "AnchorLettuce") {
 				GM.SoundPlay ("moyka");
@@ -158,7 +158,7 @@ public class GeneralTrigger : MonoBehaviour {
 				StuffG.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 			}
 		}
-		else if(StuffG.name == "Bread")
+		else if(StuffG.name == "Bread" || StuffG.name == "Bread(Clone)")
 		{
 			if(objectHit.name == "AnchorBread") {
 				GM.SoundPlay ("Zharka");
@@ -171,7 +171,7 @@ public class GeneralTrigger : MonoBehaviour {
 				objectHit.transform.GetComponent<Anchor> ().button.GetComponent<BreadButton> ().OldObject = StuffG;
 			}
 		}
-		else if(StuffG.name == "fries crude")
+		else if(StuffG.name == "fries crude" || StuffG.name == "fries crude(Clone)")
 		{
 			if (objectHit.name == "fryer" && objectHit.GetComponent<FryerCrudes>().oil > 0 ) {
 				GM.SoundPlay ("Fritur");
