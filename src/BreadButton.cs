@@ -48,10 +48,8 @@ public class BreadButton : MonoBehaviour {
 			if(FilledBreadTimer <= 10f && IsDone == false)
 			{
 				Destroy(OldObject);
-				Instantiate(BreadFried, this.Anchor.transform.position, Quaternion.Euler(-90, 0, 0));
+				OldObject = Instantiate(BreadFried, this.Anchor.transform.position, Quaternion.Euler(-90, 0, 0));
 				IsDone = true;
-				// Looked up by Unity's clone name, so the prefab must stay named BreadFried.
-				OldObject = GameObject.Find("BreadFried(Clone)").gameObject;
 			}
 			if(FilledBreadTimer <= 0f)
 			{

@@ -65,10 +65,7 @@ public class CutletButton : MonoBehaviour {
 					if (!IsDone) 
 					{	
 						Destroy (OldObject);
-						Instantiate (CutletFried, Anchor.transform.position, new Quaternion (0, 0, 0, 0));
-						// Looks the spawned object up by its clone name, so another
-						// "CutletFried(Clone)" in the scene could be picked instead.
-						OldObject = GameObject.Find("CutletFried(Clone)").gameObject;
+						OldObject = Instantiate (CutletFried, Anchor.transform.position, new Quaternion (0, 0, 0, 0));
 						IsDone = true;
 					}
 					// Switcher is called at the end because OnOff is still true, so the switch

@@ -105,14 +105,16 @@ public class KitchenTests {
 		Assert.False (Has ("BreadFried(Clone)"));
 	}
 
-	[Fact]
-	public void A_bun_burning_in_the_toaster_leaves_the_bun_on_the_burger () {
-		M.YourMoney = 2;
-		Do ("wait 5", "aim Bread", "take", "aim AnchorBread", "drop", "wait 10", "aim AnchorBread", "take", "aim AnchorGamburger", "drop");
-		var bun = GameObject.Find ("BreadFried(Clone)");
-		Do ("wait 10", "aim Bread refill", "take", "aim Bread(Clone)", "take", "aim AnchorBread", "drop", "wait 20");
-		Assert.True (bun != null);
-		Assert.Equal (bun, GameObject.Find ("BreadFried(Clone)"));
+	[Theory]
+	[InlineData ("Bread", "AnchorBread", "BreadFried(Clone)", 20)]
+	[InlineData ("Cutlet", "AnchorCutlet", "CutletFried(Clone)", 25)]
+	public void A_piece_burning_on_its_station_leaves_an_earlier_fried_piece (string raw, string station, string fried, int burn) {
+		M.YourMoney = 5;
+		Do ("aim " + raw, "take", "aim " + station, "drop", "wait 10.5", "aim " + station, "take", "aim AnchorFries", "drop");
+		var earlier = GameObject.Find (fried);
+		Do ("wait " + burn, "aim " + raw + " refill", "take", "aim " + raw + "(Clone)", "take", "aim " + station, "drop", "wait " + burn);
+		Assert.True (earlier != null);
+		Assert.Equal (earlier, GameObject.Find (fried));
 	}
 
 	[Fact]
