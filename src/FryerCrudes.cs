@@ -27,6 +27,11 @@ public class FryerCrudes : MonoBehaviour {
 		FryerTimer = 20;
 	}
 
+	public void OnTriggerEnter(Collider Col)
+	{
+		OnPlate = Col.gameObject;
+	}
+
 	public void OnTriggerExit(Collider Col)
 	{
 		OnPlate = null;
