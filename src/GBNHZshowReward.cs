@@ -29,7 +29,7 @@ public class GBNHZshowReward : MonoBehaviour {
 				// Grants 30 money on every hide; both objects are found by name, so renaming
 				// either breaks the reward.
 				GameObject.Find("FirstPersonCharacter").GetComponent<Money>().YourMoney+=30;
-				GameObject.Find("GameManager").GetComponent<GameManager>().ButtonPause (false);
+				GameObject.Find("CanvasGame").GetComponent<GameManager>().ButtonPause (false);
 				if(rewardType == 0){
 				}
 				if(rewardType == 1){
