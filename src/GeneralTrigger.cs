@@ -118,14 +118,14 @@ public class GeneralTrigger : MonoBehaviour {
 		if (StuffG.name == "EmptyGlass" || StuffG.name == "EmptyGlass(Clone)" || StuffG.name == "glass of water(Clone)" || StuffG.name == "glass with Sprite(Clone)" || StuffG.name == "glass with Grape(Clone)" || StuffG.name == "glass of coffee(Clone)") {
 			if (objectHit.name == "AnchorSoda") {
 
-				if (StuffG.name == "EmptyGlass") {
+				if (StuffG.name == "EmptyGlass" || StuffG.name == "EmptyGlass(Clone)") {
 					GM.SoundPlay ("Napitok");
 				}
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = objectHit.transform.rotation;
 				ForOldObject = StuffG;
 				// Only a filled glass counts towards the order and is parented to the served tray.
-				if (StuffG.name != "EmptyGlass") {
+				if (StuffG.name != "EmptyGlass" && StuffG.name != "EmptyGlass(Clone)") {
 					if (ForYourGamburger == null) {
 						ForYourGamburger = Instantiate (ForYourGamburgerInst);
 
