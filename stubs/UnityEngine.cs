@@ -375,6 +375,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static void Press (KeyCode key) { keys.Add (key); }
 
+		/// <summary>
+		/// One frame; FixedUpdate and the triggers wait while timeScale is 0, as Unity's fixed
+		/// steps do.
+		/// </summary>
 		public static void Frame (float seconds) {
 			if (loading) {
 				loading = false;
