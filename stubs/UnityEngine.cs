@@ -137,7 +137,6 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
-		public bool CompareTag (string t) { return gameObject.CompareTag (t); }
 	}
 
 	public class MonoBehaviour : Component {
