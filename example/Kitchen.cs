@@ -17,7 +17,7 @@ public static class Kitchen {
 
 	public static void Main () {
 		Build ();
-		Console.WriteLine ("aim NAME, take, drop, knife, wait SECONDS, pause, resume, reward, url, youtube, key U, screen W H");
+		Console.WriteLine ("aim NAME, away, take, drop, knife, wait SECONDS, pause, resume, reward, url, youtube, key U, screen W H");
 		Console.WriteLine (Do ("wait 0"));
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
@@ -169,6 +169,7 @@ public static class Kitchen {
 					GT.transform.LookAt (target.transform);
 				}
 				break;
+			case "away": GT.transform.rotation = Quaternion.LookRotation (new Vector3 (0, 0, -1)); break;
 			case "take": GT.StuffOn (); break;
 			case "drop": GT.StuffOff (); break;
 			case "knife": GT.Knife (); break;

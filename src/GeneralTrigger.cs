@@ -54,6 +54,9 @@ public class GeneralTrigger : MonoBehaviour {
 				objectHit.transform.GetComponent<Glow> ().GlowOn ();
 			}
 			Debug.DrawRay (ray.origin, ray.direction * 1.0f, new Color (1.0f, 0.922f, 0.016f, 1.5f));
+		} else if (Hit.transform == null) {
+			// The ray met nothing, so nothing is aimed at.
+			objectHit = null;
 		}
 		// The knife timer also blocks pick-ups and buttons until the slicing animation ends.
 		KnifeOffTimer = KnifeOffTimer - Time.deltaTime;
@@ -75,6 +78,9 @@ public class GeneralTrigger : MonoBehaviour {
 
 	public void StuffOn()
 	{
+		if (objectHit == null) {
+			return;
+		}
 		// Tagged refill points use RefullButtons when present and OilRefull otherwise.
 		if (objectHit.transform.gameObject.CompareTag ("jingle")) {
 			if (objectHit.transform.GetComponent<RefullButtons> ()) {
@@ -116,7 +122,7 @@ public class GeneralTrigger : MonoBehaviour {
 		OffButton.SetActive (false);
 		StuffG.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 		if (StuffG.name == "EmptyGlass" || StuffG.name == "EmptyGlass(Clone)" || StuffG.name == "glass of water(Clone)" || StuffG.name == "glass with Sprite(Clone)" || StuffG.name == "glass with Grape(Clone)" || StuffG.name == "glass of coffee(Clone)") {
-			if (objectHit.name == "AnchorSoda") {
+			if (objectHit != null && objectHit.name == "AnchorSoda") {
 
 				if (StuffG.name == "EmptyGlass" || StuffG.name == "EmptyGlass(Clone)") {
 					GM.SoundPlay ("Napitok");
@@ -139,7 +145,7 @@ public class GeneralTrigger : MonoBehaviour {
 		}
 		else if(StuffG.name == "Cutlet" || StuffG.name == "Cutlet(Clone)")
 		{
-			if(objectHit.name == "AnchorCutlet") {
+			if(objectHit != null && objectHit.name == "AnchorCutlet") {
 				GM.SoundPlay ("Zharka");
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = objectHit.transform.rotation;
@@ -151,7 +157,7 @@ public class GeneralTrigger : MonoBehaviour {
 		}
 		else if(StuffG.name == "Lettuce" || StuffG.name == "Lettuce(Clone)")
 		{
-			if(objectHit.name == "AnchorLettuce") {
+			if(objectHit != null && objectHit.name == "AnchorLettuce") {
 				GM.SoundPlay ("moyka");
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = objectHit.transform.rotation;
@@ -160,7 +166,7 @@ public class GeneralTrigger : MonoBehaviour {
 		}
 		else if(StuffG.name == "Bread" || StuffG.name == "Bread(Clone)")
 		{
-			if(objectHit.name == "AnchorBread") {
+			if(objectHit != null && objectHit.name == "AnchorBread") {
 				GM.SoundPlay ("Zharka");
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = new Quaternion (0, 0, 0, 0);
@@ -173,7 +179,7 @@ public class GeneralTrigger : MonoBehaviour {
 		}
 		else if(StuffG.name == "fries crude" || StuffG.name == "fries crude(Clone)")
 		{
-			if (objectHit.name == "fryer" && objectHit.GetComponent<FryerCrudes>().oil > 0 ) {
+			if (objectHit != null && objectHit.name == "fryer" && objectHit.GetComponent<FryerCrudes>().oil > 0 ) {
 				GM.SoundPlay ("Fritur");
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = new Quaternion (0, 0, 0, 0);
@@ -183,7 +189,7 @@ public class GeneralTrigger : MonoBehaviour {
 			}
 		}
 		else if(StuffG.name == "PackagingFries(Clone)" || StuffG.name == "PackagingFries") {
-			if(objectHit.name == "AnchorFries")
+			if(objectHit != null && objectHit.name == "AnchorFries")
 			{
 				StuffG.transform.position = objectHit.transform.position;
 				StuffG.transform.rotation = Quaternion.Euler (0, 0, 90);
@@ -200,7 +206,7 @@ public class GeneralTrigger : MonoBehaviour {
 		}
 		else if(StuffG.name == "CutletFried(Clone)" || StuffG.name == "sliced cheese" || StuffG.name == "onion sliced" || StuffG.name == "LettuceClean(Clone)" || StuffG.name == "BreadFried(Clone)" || StuffG.name == "tomato sliced")
 		{
-			if(objectHit.name == "AnchorGamburger") 
+			if(objectHit != null && objectHit.name == "AnchorGamburger") 
 			{
 				// Only a fried bun can start a burger, and it creates the tray object that every
 				// later layer is parented to.
@@ -293,7 +299,7 @@ public class GeneralTrigger : MonoBehaviour {
 	/// </summary>
 	public void Knife ()
 	{
-		if (KnifeOffTimer <= 0)
+		if (objectHit != null && KnifeOffTimer <= 0)
 		{
 			if (objectHit.transform.gameObject.CompareTag ("Slised") && Nesu == false) {
 				KnifeOffTimer = KnifeAnimLength;

@@ -78,6 +78,11 @@ public class KitchenTests {
 		Do ("drop", "aim Lettuce");
 		Assert.False (GT.Nesu);
 		Assert.NotEqual (GT.ForStuff.transform.position, cutlet.transform.position);
+		Do ("take", "away", "drop");
+		Assert.False (GT.Nesu);
+		Assert.DoesNotContain ("Exception", Kitchen.Do ("take") + Kitchen.Do ("knife"));
+		Do ("aim Bread", "away", "take");
+		Assert.False (GT.Nesu);
 	}
 
 	[Fact]
