@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Anything that enters the sink is replaced by clean lettuce after 10 seconds.
+/// Anything that enters the sink and stays there is replaced by clean lettuce after 10 seconds.
 /// </summary>
 public class LettuceClean : MonoBehaviour {
 
@@ -27,6 +27,7 @@ public class LettuceClean : MonoBehaviour {
 	public void OnTriggerExit(Collider Col)
 	{
 		OnPlate = null;
+		Cleaning = false;
 	}
 
 	void Update()
