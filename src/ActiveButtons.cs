@@ -90,8 +90,11 @@ public class ActiveButtons : MonoBehaviour {
 					}
 					IsCooking = false;
 					OldObject = null;
-					// Called while OnOff is true, so this flips to OFF without restarting cooking.
-					Switcher();
+					// Only a switch still ON is flipped, to OFF, so cooking is not restarted.
+					if(OnOff)
+					{
+						Switcher();
+					}
 				}
 			}
 		}

@@ -62,7 +62,10 @@ public class BreadButton : MonoBehaviour {
 				OldObject = null;
 				// Cleared so the next cycle can fry again.
 				IsDone = false;
-				Switcher();
+				if(OnOff)
+				{
+					Switcher();
+				}
 			}
 		}
 	}

@@ -68,8 +68,7 @@ public class CutletButton : MonoBehaviour {
 						OldObject = Instantiate (CutletFried, Anchor.transform.position, new Quaternion (0, 0, 0, 0));
 						IsDone = true;
 					}
-					// Switcher is called at the end because OnOff is still true, so the switch
-					// turns itself off.
+					// At the end a switch still ON turns itself off; one switched off stays off.
 					if (FilledCutletTimer <= 0) {
 						if (Anchor.GetComponent<Anchor> ().OnPlate != null) 
 						{
@@ -78,7 +77,9 @@ public class CutletButton : MonoBehaviour {
 						IsCooking = false;
 						OldObject = null;
 						IsDone = false;
-						Switcher ();
+						if (OnOff) {
+							Switcher ();
+						}
 					}
 				}
 			}

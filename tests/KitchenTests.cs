@@ -135,6 +135,16 @@ public class KitchenTests {
 	}
 
 	[Fact]
+	public void Stations_switched_off_mid_cycle_stay_off_when_it_ends () {
+		M.YourMoney = 7;
+		Do ("wait 5", "aim EmptyGlass", "take", "aim AnchorSoda", "drop", "aim coffee button", "take", "take",
+			"aim Bread", "take", "aim AnchorBread", "drop", "aim Cutlet", "take", "aim AnchorCutlet", "drop",
+			"aim Bread refill", "take", "aim Bread(Clone)", "take", "aim AnchorBread", "drop",
+			"aim Cutlet refill", "take", "aim Cutlet(Clone)", "take", "aim AnchorCutlet", "drop", "wait 26");
+		Assert.False (Get<ActiveButtons> ("coffee button").ON.activeSelf || Get<BreadButton> ("toaster").ON.activeSelf || Get<CutletButton> ("grill").ON.activeSelf);
+	}
+
+	[Fact]
 	public void A_bought_empty_glass_in_the_machine_scores_nothing () {
 		M.YourMoney = 2;
 		Do ("wait 5", "aim EmptyGlass refill", "take", "aim EmptyGlass(Clone)", "take", "aim AnchorSoda", "drop");
