@@ -209,7 +209,7 @@ public class GeneralTrigger : MonoBehaviour {
 			if(objectHit != null && objectHit.name == "AnchorGamburger") 
 			{
 				// Only a fried bun can start a burger, and it creates the tray object that every
-				// later layer is parented to.
+				// later layer is parented to, unless a drink or fries made the tray first.
 				if (bulochka == 0) {
 					if (StuffG.name == "BreadFried(Clone)") {
 						FG.YourHamburger[0] = Ingr.BulkaDno;
@@ -218,7 +218,9 @@ public class GeneralTrigger : MonoBehaviour {
 						StuffG.transform.rotation = Quaternion.Euler (90, 0, 0);
 						Destroy (StuffG.gameObject.GetComponent<Rigidbody> ());
 						bulochka++;
-						ForYourGamburger = Instantiate (ForYourGamburgerInst);
+						if (ForYourGamburger == null) {
+							ForYourGamburger = Instantiate (ForYourGamburgerInst);
+						}
 
 						StuffG.transform.parent = ForYourGamburger.transform;
 					} 

@@ -135,6 +135,13 @@ public class KitchenTests {
 	}
 
 	[Fact]
+	public void A_drink_put_on_the_tray_before_the_bun_is_served_with_the_burger () {
+		Do ("wait 5", "aim Bread", "take", "aim AnchorBread", "drop", "aim EmptyGlass", "take", "aim AnchorSoda", "drop", "aim coffee button", "take", "wait 15.5",
+			"aim AnchorSoda", "take", "aim AnchorSoda", "drop", "aim AnchorBread", "take", "aim AnchorGamburger", "drop", "aim bell", "take");
+		Assert.False (Has ("glass of coffee(Clone)"));
+	}
+
+	[Fact]
 	public void Stations_switched_off_mid_cycle_stay_off_when_it_ends () {
 		M.YourMoney = 7;
 		Do ("wait 5", "aim EmptyGlass", "take", "aim AnchorSoda", "drop", "aim coffee button", "take", "take",
