@@ -65,7 +65,7 @@ public class CutletButton : MonoBehaviour {
 					if (!IsDone) 
 					{	
 						Destroy (OldObject);
-						OldObject = Instantiate (CutletFried, Anchor.transform.position, new Quaternion (0, 0, 0, 0));
+						OldObject = Instantiate (CutletFried, Anchor.transform.position, Quaternion.identity);
 						IsDone = true;
 					}
 					// At the end a switch still ON turns itself off; one switched off stays off.

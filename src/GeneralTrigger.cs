@@ -169,7 +169,7 @@ public class GeneralTrigger : MonoBehaviour {
 			if(objectHit != null && objectHit.name == "AnchorBread") {
 				GM.SoundPlay ("Zharka");
 				StuffG.transform.position = objectHit.transform.position;
-				StuffG.transform.rotation = new Quaternion (0, 0, 0, 0);
+				StuffG.transform.rotation = Quaternion.identity;
 				StuffG.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 
 
@@ -182,7 +182,7 @@ public class GeneralTrigger : MonoBehaviour {
 			if (objectHit != null && objectHit.name == "fryer" && objectHit.GetComponent<FryerCrudes>().oil > 0 ) {
 				GM.SoundPlay ("Fritur");
 				StuffG.transform.position = objectHit.transform.position;
-				StuffG.transform.rotation = new Quaternion (0, 0, 0, 0);
+				StuffG.transform.rotation = Quaternion.identity;
 				StuffG.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 
 				objectHit.GetComponent<FryerCrudes> ().FryingGo ();
@@ -229,7 +229,7 @@ public class GeneralTrigger : MonoBehaviour {
 				else if(bulochka >=1 && bulochka <= 5)
 				{
 					StuffG.transform.position = objectHit.transform.position;
-					StuffG.transform.rotation = new Quaternion (0, 0, 0, 0);
+					StuffG.transform.rotation = Quaternion.identity;
 					Destroy(StuffG.gameObject.GetComponent<Rigidbody> ());
 
 					if (StuffG.name == "CutletFried(Clone)") {
