@@ -45,10 +45,9 @@ public class ForGamburger : MonoBehaviour {
 		BurgerPoints = 0;
 		GamburgerSample.SetActive (true);
 
-		Inridients = null;
 		Inridients = new Ingr[7];
 
-		Ingr randomSearch = ((Ingr)Random.Range(2, 7));
+		Ingr randomSearch = (Ingr)Random.Range(2, 7);
 		Inridients [1] = randomSearch;
 		Debug.Log (randomSearch);
 		Inridients[1]  = (Ingr)Random.Range(2, 7); 
@@ -56,9 +55,9 @@ public class ForGamburger : MonoBehaviour {
 		Inridients [4] = (Ingr)Random.Range(2, 7);
 		Inridients [5] = (Ingr)Random.Range(2, 7);
 
-		Inridients [2] = (Ingr)Ingr.Meat;
-		Inridients [0] = (Ingr)Ingr.BulkaDno;
-		Inridients [6] = (Ingr)Ingr.BulkaTopchik;
+		Inridients [2] = Ingr.Meat;
+		Inridients [0] = Ingr.BulkaDno;
+		Inridients [6] = Ingr.BulkaTopchik;
 
 		// InridientsG is indexed by Ingr value, so it needs at least 7 entries.
 		randomBurger.Add (InridientsG[(int)Inridients[1]]);
@@ -69,18 +68,17 @@ public class ForGamburger : MonoBehaviour {
 
 		// The sample is spawned in reverse, so order slot 1 goes to InstSample[4] and slot 5 to
 		// InstSample[0].
-		ForDel [0] = Instantiate(randomBurger[0], InstSample[4].transform.position, InstSample[0].transform.rotation) as GameObject;
-		ForDel [1] = Instantiate(randomBurger[1], InstSample[3].transform.position, InstSample[0].transform.rotation) as GameObject;
-		ForDel [2] = Instantiate(randomBurger[2], InstSample[2].transform.position, InstSample[0].transform.rotation) as GameObject;
-		ForDel [3] = Instantiate(randomBurger[3], InstSample[1].transform.position, InstSample[0].transform.rotation) as GameObject;
-		ForDel [4] = Instantiate(randomBurger[4], InstSample[0].transform.position, InstSample[0].transform.rotation) as GameObject;
+		ForDel [0] = Instantiate(randomBurger[0], InstSample[4].transform.position, InstSample[0].transform.rotation);
+		ForDel [1] = Instantiate(randomBurger[1], InstSample[3].transform.position, InstSample[0].transform.rotation);
+		ForDel [2] = Instantiate(randomBurger[2], InstSample[2].transform.position, InstSample[0].transform.rotation);
+		ForDel [3] = Instantiate(randomBurger[3], InstSample[1].transform.position, InstSample[0].transform.rotation);
+		ForDel [4] = Instantiate(randomBurger[4], InstSample[0].transform.position, InstSample[0].transform.rotation);
 
 
 
 		// Shows one of the first four drinks at random; the upper bound 4 is exclusive.
 		Lemonade [Random.Range (0, 4)].SetActive (true);
 
-		YourHamburger = null;
 		YourHamburger = new Ingr[7];
 	}
 
