@@ -251,7 +251,7 @@ public class GeneralTrigger : MonoBehaviour {
 						// made in world space.
 						StuffG.transform.parent = null;
 						FG.YourHamburger[bulochka] = Ingr.Onion;
-						StuffG.transform.rotation = Quaternion.Euler (0, 0, 0);
+						StuffG.transform.rotation = Quaternion.identity;
 						Destroy(StuffG.gameObject.GetComponent<Rigidbody> ());
 						StuffG.transform.position = StuffG.transform.position + new Vector3 (0, bulochka*0.005f, 0);
 						StuffG.transform.parent = ForYourGamburger.transform;
