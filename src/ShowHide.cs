@@ -5,17 +5,16 @@ public class ShowHide : MonoBehaviour {
 	public GameObject[] menu;
 	public GameObject btn1;
 	public GameObject btn2;
-	private bool b;
-	private int i;
+	private bool anyActive;
 	void Update () {
-		b = false;
+		anyActive = false;
 		// btn1 and btn2 show while any menu object is active; an empty array hides them.
-		foreach (GameObject Fff in menu) {
-			if(Fff.activeSelf){
-				b = true;
+		foreach (GameObject menuItem in menu) {
+			if(menuItem.activeSelf){
+				anyActive = true;
 			}
 		}
-		if(b){
+		if(anyActive){
 			if(!btn1.activeSelf){
 				btn1.SetActive(true);
 			}
