@@ -3,33 +3,33 @@ using UnityEngine;
 public class Resizer : MonoBehaviour {
 	
     public GameObject[] btn;
-	private Vector3[] vbtn;
-	private float cw;
-	private float ch;
-	private float ck;
+	private Vector3[] btnPositions;
+	private float screenWidth;
+	private float screenHeight;
+	private float screenAspect;
 	public float w = 4f;
 	public float h = 3f;
 	
 
-	private float k = 1f;
+	private float designAspect = 1f;
 	
 	public void ResizeGUI(){
-		k = w/h;
-		cw = Screen.width;
-		ch = Screen.height;
-		ck = cw/ch;
+		designAspect = w/h;
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
+		screenAspect = screenWidth/screenHeight;
 		for (int a = 0; a < btn.Length; a++) {
 		    // Only x scales by screen aspect over design aspect; 16:9 against 4:3 multiplies x by
 		    // 1.33.
-		    btn[a].transform.position= new Vector3(vbtn[a].x*ck     /k, vbtn[a].y,vbtn[a].z);
+		    btn[a].transform.position= new Vector3(btnPositions[a].x*screenAspect     /designAspect, btnPositions[a].y,btnPositions[a].z);
 		}
 	}
 		
 	public void Awake() {
-		vbtn = new Vector3[ btn.Length];
+		btnPositions = new Vector3[ btn.Length];
 		for (int a = 0; a < btn.Length; a++) {
 	 		// Positions are captured once, so repeated resizes never compound.
-	 		vbtn[a] = btn[a].transform.position ;
+	 		btnPositions[a] = btn[a].transform.position ;
         }
 		ResizeGUI ();
 	}
