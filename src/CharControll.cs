@@ -70,9 +70,9 @@ public class CharControll : MonoBehaviour {
 			NumbersMinutes[Minutes].SetActive(true);
 			Minutes = (int) (GamburgerTimer/60);
 
-			// Timer 125.7 gives Minutes 2, lost 5.7, Second 5, tens digit 0, units digit 5.
-			float lost = ((GamburgerTimer/60) - Minutes)*60;
-			Second = (int) (lost);
+			// Timer 125.7 gives Minutes 2, seconds 5.7, Second 5, tens digit 0, units digit 5.
+			float seconds = ((GamburgerTimer/60) - Minutes)*60;
+			Second = (int) seconds;
 			SecondTen = Second/10;
 			SecondTenTen = Second - (SecondTen*10);
 
