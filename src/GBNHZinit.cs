@@ -5,7 +5,7 @@ public class GBNHZinit : MonoBehaviour {
 
 	public bool testAds = false;
 	void Start () {
-		HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", 1);
+		HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_DISABLE_AUTOMATIC_FETCHING);
 		Debug.Log("HEYZAP IS LOADED");
 
 		if(testAds){

@@ -5,6 +5,8 @@ using System;
 
 namespace Heyzap {
 	public static class HeyzapAds {
+		public const int FLAG_DISABLE_AUTOMATIC_FETCHING = 1;
+
 		/// <summary>
 		/// Not Heyzap's: while true, fetches find no ad.
 		/// </summary>
